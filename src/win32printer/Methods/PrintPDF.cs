@@ -15,6 +15,9 @@ namespace windows_printer
         public bool langscape { get; set; }
         public Margin margin { get; set; }
     }
+    public class Margin
+    {
+    }
     public class Methods
     {
         static void Main(string[] args)

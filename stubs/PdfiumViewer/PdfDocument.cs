@@ -1,4 +1,4 @@
-// Stand-in for PdfiumViewer, which no registry serves: only what PrintPDF calls, the PDF work handed to Docnet.Core.
+// Stand-in for PdfiumViewer: only what PrintPDF calls, the PDF work handed to Docnet.Core.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;

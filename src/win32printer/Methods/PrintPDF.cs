@@ -67,7 +67,11 @@ namespace windows_printer
         {
             var document = PdfDocument.Load(print.path);
             var printDoc = document.CreatePrintDocument();
-            printDoc.PrinterSettings.DefaultPageSettings.Landscape = true;
+            if (print.print != null)
+            {
+                printDoc.PrinterSettings.PrinterName = print.print;
+            }
+            printDoc.DefaultPageSettings.Landscape = print.langscape;
             printDoc.Print();
             return true;
         }

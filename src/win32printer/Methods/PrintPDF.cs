@@ -24,8 +24,7 @@ namespace windows_printer
         {
             if (args.Length > 1 && args[0] == "print")
             {
-                string data = args[1];
-                Print print = JsonConvert.DeserializeObject<Print>(data);
+                Print print = JsonConvert.DeserializeObject<Print>(args[1]);
                 PrintPDF(print);
             }
             Console.ReadLine();
